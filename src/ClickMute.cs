@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ClickMute : MonoBehaviour
+{
+	public UIToggle toggle;
+	public MusicManager musicManager;
+	
+	public virtual void Awake ()
+	{
+		musicManager = GameObject.Find("MusicManager").GetComponent<MusicManager>();
+	}
+	
+	/// <summary>
+	/// The toggle is checked when music plays, so it shows the inverse of the static isMute flag.
+	/// </summary>
+	public virtual void OnEnable ()
+	{
+		if(MusicManager.isMute == true)
+			toggle.value = false;
+		else
+			toggle.value = true;
+	}
+	
+	/// <summary>
+	/// NGUI has already flipped the toggle by the time OnClick runs, so the new value decides the
+	/// mute state.
+	/// </summary>
+	public virtual void OnClick ()
+	{
+		bool flag = true;
+		if (toggle.value == flag){
+			Debug.Log("Checked");
+			MusicManager.isMute = true;
+		}
+		else
+			MusicManager.isMute = false;
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}
