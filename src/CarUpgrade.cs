@@ -62,11 +62,11 @@ public class CarUpgrade : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Credits are checked against the value cached in Awake, not re-read from PlayerPrefs, so a
-	/// purchase on another button in the same scene is not seen here.
+	/// Credits are re-read from PlayerPrefs at the click, so a purchase on another button in the
+	/// same scene is paid from what it left.
 	/// </summary>
 	public virtual void  OnClick (){
-		
+		TotalCredits = PlayerPrefs.GetInt("Credits");
 		if(TotalCredits >= UpgradePrice){
 		
 			if(isSuper == true){	

@@ -12,14 +12,14 @@ public class ClickMute : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The toggle is checked when music plays, so it shows the inverse of the static isMute flag.
+	/// The toggle is checked when the music is muted, as OnClick reads it, so it shows isMute.
 	/// </summary>
 	public virtual void OnEnable ()
 	{
 		if(MusicManager.isMute == true)
-			toggle.value = false;
-		else
 			toggle.value = true;
+		else
+			toggle.value = false;
 	}
 	
 	/// <summary>

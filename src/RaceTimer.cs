@@ -46,7 +46,6 @@ public class RaceTimer : MonoBehaviour
 	public virtual void StopTimer()
 	{
 		start = false;
-		PlayerPrefs.SetInt("MissionTime", TimeMiliSec);
 		if (GameManager.GameType == "Mission")
 		{
 			if (PlayerPrefs.HasKey("MissionTime"))

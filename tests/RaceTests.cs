@@ -21,6 +21,39 @@ public class RaceTests : SceneTest
 		Assert.DoesNotContain(trial.EnemyCars, car => car.activeSelf);
 	}
 
+	private static void Race(RaceTimer timer, float seconds)
+	{
+		Time.time = 10;
+		timer.StartNow();
+		Time.time = 10 + seconds;
+		timer.Update();
+		timer.StopTimer();
+	}
+
+	[Fact]
+	public void RaceTimerShowsTimeAndMissionKeepsItsBestTime()
+	{
+		RaceTimer timer = Timer();
+		Race(timer, 75.5f);
+		Assert.Equal("01:15:05", timer.myTimerLabel.text);
+		Assert.False(timer.start);
+		Assert.Equal(75500, PlayerPrefs.GetInt("MissionTime"));
+		Race(timer, 90);
+		Assert.Equal(75500, PlayerPrefs.GetInt("MissionTime"));
+		Race(timer, 50);
+		Assert.Equal(50000, PlayerPrefs.GetInt("MissionTime"));
+		Assert.False(PlayerPrefs.HasKey("TrialTime"));
+	}
+
+	[Fact]
+	public void TimeTrialSavesTrialTimeOnly()
+	{
+		GameManager.GameType = "TimeTrial";
+		Race(Timer(), 42);
+		Assert.Equal(42000, PlayerPrefs.GetInt("TrialTime"));
+		Assert.False(PlayerPrefs.HasKey("MissionTime"));
+	}
+
 	[Fact]
 	public void PointPickupAddsFiveAndComesBackKeepingThePoints()
 	{

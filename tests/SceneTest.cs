@@ -37,6 +37,20 @@ public abstract class SceneTest
 		return gameObject.AddComponent<T>();
 	}
 
+	protected static CreditManager Credits()
+	{
+		CreditManager credits = Make<CreditManager>("CreditManager");
+		credits.MoneyLabel = Make<UILabel>();
+		return credits;
+	}
+
+	protected static RaceTimer Timer()
+	{
+		RaceTimer timer = Make<RaceTimer>();
+		timer.myTimerLabel = Make<UILabel>();
+		return timer;
+	}
+
 	/// <summary>Two player cars and two enemy cars, inactive until CarActivator wakes.</summary>
 	protected static CarActivator Cars()
 	{
