@@ -51,6 +51,10 @@ public class FinishGame : MonoBehaviour
 			if(PositionLabel.text == "1"){
 				Win = true;
 				PlayerPrefs.SetString("WinStatus","Win");
+				// A win is kept under the mission's name and unlocks the next mission.
+				PlayerPrefs.SetString(GameManager.MissionName,"Win");
+				if(PlayerPrefs.GetInt("CurrentMission") < GameManager.MissionIndex + 1)
+					PlayerPrefs.SetInt("CurrentMission",GameManager.MissionIndex + 1);
 				}else{
 					PlayerPrefs.SetString("WinStatus","Failed");
 					lose = true;
@@ -65,6 +69,8 @@ public class FinishGame : MonoBehaviour
 		SaveScore();
 		FinishTimer.text = TotalTime;
 		BonusLabel.text = myBonus.ToString();
+		// The points and bonus shown on the finish menu are earned as credits.
+		PlayerPrefs.SetInt("Credits",PlayerPrefs.GetInt("Credits") + TotalPoints + myBonus);
 		StartCoroutine(StopTime());
 	}
 	

@@ -44,6 +44,17 @@ public abstract class SceneTest
 		return credits;
 	}
 
+	protected static PlayMission Mission(int index)
+	{
+		PlayMission mission = Make<PlayMission>("Mission" + index);
+		mission.gameObject.AddComponent<UIButton>();
+		mission.ButtonText = Make<UILabel>();
+		mission.myMissionIndex = index;
+		mission.MissionName = "Mission" + index;
+		mission.OnEnable();
+		return mission;
+	}
+
 	protected static RaceTimer Timer()
 	{
 		RaceTimer timer = Make<RaceTimer>();
@@ -62,7 +73,7 @@ public abstract class SceneTest
 
 	private static GameObject Car(string tag)
 	{
-		GameObject car = new GameObject("Car") { tag = tag };
+		GameObject car = Make<CarController>("Car", tag).gameObject;
 		car.SetActive(false);
 		return car;
 	}
