@@ -55,6 +55,33 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
+	public void NitroPickupFillsAQuarterBarAndComesBack()
+	{
+		NosManager nos = Nos();
+		CollectNos pickup = NosPickup(nos);
+		pickup.OnTriggerEnter(PlayerBody());
+		Assert.False(pickup.myEffect.activeSelf);
+		Assert.False(pickup.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(0.25f, nos.NosBar.fillAmount);
+		nos.ResetAll();
+		Assert.True(pickup.myEffect.activeSelf);
+		Assert.True(pickup.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void NitroPickupIgnoresOtherCarsAndTheBarStopsAtFull()
+	{
+		NosManager nos = Nos();
+		CollectNos pickup = NosPickup(nos);
+		pickup.OnTriggerEnter(Make<BoxCollider>("Enemy", "Enemy"));
+		Assert.True(pickup.myEffect.activeSelf);
+		Assert.Equal(0.0f, nos.NosBar.fillAmount);
+		for (int i = 0; i < 5; i++)
+			nos.Collected();
+		Assert.Equal(1.0f, nos.NosBar.fillAmount);
+	}
+
+	[Fact]
 	public void PointPickupAddsFiveAndComesBackKeepingThePoints()
 	{
 		PointsManager points = Points();
@@ -69,6 +96,93 @@ public class RaceTests : SceneTest
 		Assert.True(pickup.GetComponent<BoxCollider>().enabled);
 		pickup.OnTriggerEnter(body);
 		Assert.Equal(10, points.TotalPoints);
+	}
+
+	private static NosButton Button(float fill)
+	{
+		Make<CarController>("Car", "Player");
+		NosButton button = Make<NosButton>();
+		button.fillBar = Make<UISprite>();
+		button.fillBar.fillAmount = fill;
+		button.boostSound = new AudioClip();
+		button.boostSoundNA = new AudioClip();
+		button.Start();
+		button.Update();
+		return button;
+	}
+
+	[Fact]
+	public void NitroButtonBoostsDrainsAndStopsAtEmpty()
+	{
+		NosButton button = Button(0.5f);
+		CarController car = button.PlayerCar.GetComponent<CarController>();
+		button.OnClick();
+		Assert.True(car.isBoosting);
+		Time.deltaTime = 1;
+		button.Update();
+		Assert.Equal(0.4f, button.fillBar.fillAmount, 4);
+		Assert.True(car.isBoosting);
+		Time.deltaTime = 5;
+		button.Update();
+		Assert.Equal(0.0f, button.fillBar.fillAmount);
+		Assert.False(car.isBoosting);
+		Assert.False(button.isBoosting);
+	}
+
+	[Fact]
+	public void NitroButtonSecondClickStopsAndAnEmptyBarRefuses()
+	{
+		NosButton button = Button(0.5f);
+		CarController car = button.PlayerCar.GetComponent<CarController>();
+		button.OnClick();
+		button.OnClick();
+		Assert.False(car.isBoosting);
+		Assert.False(button.isBoosting);
+		button.fillBar.fillAmount = 0;
+		button.Update();
+		button.OnClick();
+		Assert.False(car.isBoosting);
+		Assert.Equal(new[] { button.boostSound, button.boostSoundNA }, button.audio.playedClips);
+	}
+
+	private static GameObject Banner(string anim)
+	{
+		LapAnim banner = Make<LapAnim>(anim);
+		banner.gameObject.AddComponent<Animation>();
+		banner.Anim = anim;
+		banner.gameObject.SetActive(false);
+		return banner.gameObject;
+	}
+
+	[Fact]
+	public void LapLabelsPlaySoundShowBannerAndResetPickupsOnce()
+	{
+		LapSound laps = Make<LapSound>();
+		laps.myLabel = Make<UILabel>();
+		laps.cg = new AudioClip();
+		laps.FinalLapAudio = new[] { new AudioClip() };
+		laps.SecndLapUI = Banner("Lap2");
+		laps.ThrdLapUI = Banner("Lap3");
+		laps.nosManager = Nos();
+		laps.pointsManager = Points();
+		CollectNos nos = NosPickup(laps.nosManager);
+		pointCollect point = PointPickup(laps.pointsManager);
+		Collider body = PlayerBody();
+		foreach (string lap in new[] { "2 /3", "3 /3" })
+		{
+			nos.OnTriggerEnter(body);
+			point.OnTriggerEnter(body);
+			laps.myLabel.text = lap;
+			laps.Update();
+			laps.Update();
+			Assert.True(nos.myEffect.activeSelf);
+			Assert.True(point.myEffect.activeSelf);
+		}
+		Assert.Equal(new[] { laps.cg, laps.FinalLapAudio[0] }, laps.audio.playedClips);
+		Assert.Equal("Lap2", laps.SecndLapUI.GetComponent<Animation>().playing);
+		Assert.Equal("Lap3", laps.ThrdLapUI.GetComponent<Animation>().playing);
+		Assert.False(laps.SecndLapUI.activeSelf);
+		Assert.False(laps.ThrdLapUI.activeSelf);
 	}
 
 	/// <summary>The race scene at the finish line: 75.5 seconds raced and one point pickup taken.</summary>
@@ -143,5 +257,66 @@ public class RaceTests : SceneTest
 		Assert.Equal("Failed", PlayerPrefs.GetString("WinStatus"));
 		Assert.False(PlayerPrefs.HasKey("Mission0"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentMission"));
+	}
+
+	[Fact]
+	public void TimeTrialFinishEarnsPointsWithoutBonus()
+	{
+		GameManager.GameType = "TimeTrial";
+		FinishGame finish = Finish("1");
+		Assert.Equal("0", finish.BonusLabel.text);
+		Assert.False(PlayerPrefs.HasKey("WinStatus"));
+		Assert.Equal(105, PlayerPrefs.GetInt("Credits"));
+		Assert.False(finish.PlayerCar.GetComponent<CarController>().controlsEnabled);
+	}
+
+	private static PauseButton Pause(GameObject hud, GameObject menu)
+	{
+		PauseButton button = Make<PauseButton>();
+		button.myContents = new[] { hud };
+		button.PauseMenu = menu;
+		button.Start();
+		return button;
+	}
+
+	[Fact]
+	public void PauseFreezesTheRaceAndResumeRestoresIt()
+	{
+		InterstitialAd ad = Make<InterstitialAd>("Interstitial Ad");
+		GameObject hud = new GameObject("Hud");
+		GameObject menu = new GameObject("PauseMenu");
+		menu.SetActive(false);
+		PauseButton pause = Pause(hud, menu);
+		pause.isPause = true;
+		PauseButton resume = Pause(hud, menu);
+		resume.isResume = true;
+		pause.OnClick();
+		Assert.Equal((false, true, 0.0f, true, 1), (hud.activeSelf, menu.activeSelf, Time.timeScale, AudioListener.pause, ad.bannersAsked));
+		resume.OnClick();
+		Assert.Equal((true, false, 1.0f, false), (hud.activeSelf, menu.activeSelf, Time.timeScale, AudioListener.pause));
+		resume.OnApplicationPause();
+		Assert.Equal(1.0f, Time.timeScale);
+		pause.OnApplicationPause();
+		Assert.Equal((false, true, 0.0f, true, 1), (hud.activeSelf, menu.activeSelf, Time.timeScale, AudioListener.pause, ad.bannersAsked));
+	}
+
+	[Fact]
+	public void RestartReloadsTheTrackAndMenuGoesToTheGarage()
+	{
+		Application.LoadLevel("Garage");
+		Application.LoadLevel("Track1");
+		InterstitialAd ad = Make<InterstitialAd>("Interstitial Ad");
+		PauseButton restart = Pause(null, null);
+		restart.isRestart = true;
+		PauseButton garage = Pause(null, null);
+		garage.isMenu = true;
+		Time.timeScale = 0;
+		AudioListener.pause = true;
+		restart.OnClick();
+		Assert.Equal(("Track1", 1.0f, false), (Application.loadedLevelName, Time.timeScale, AudioListener.pause));
+		Assert.Empty(GameObject.sceneObjects);
+		Time.timeScale = 0;
+		garage.OnClick();
+		Assert.Equal(("Garage", 1.0f, 1), (Application.loadedLevelName, Time.timeScale, ad.bannersAsked));
 	}
 }

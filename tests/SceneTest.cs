@@ -81,6 +81,16 @@ public abstract class SceneTest
 	/// <summary>The player car's body, which the pickups' triggers look for.</summary>
 	protected static Collider PlayerBody() => Make<BoxCollider>("Body", "PlayerCar");
 
+	protected static CollectNos NosPickup(NosManager manager)
+	{
+		CollectNos pickup = Make<CollectNos>("Nos");
+		pickup.gameObject.AddComponent<BoxCollider>();
+		pickup.myEffect = new GameObject("NosEffect");
+		pickup.nosManager = manager;
+		manager.nosChilds = new[] { pickup.gameObject };
+		return pickup;
+	}
+
 	protected static pointCollect PointPickup(PointsManager manager)
 	{
 		pointCollect pickup = Make<pointCollect>("Point");
@@ -89,6 +99,14 @@ public abstract class SceneTest
 		pickup.pointsManager = manager;
 		manager.posChilds = new[] { pickup.gameObject };
 		return pickup;
+	}
+
+	protected static NosManager Nos()
+	{
+		NosManager nos = Make<NosManager>();
+		nos.NosBar = Make<UISprite>();
+		nos.NosBar.fillAmount = 0;
+		return nos;
 	}
 
 	protected static PointsManager Points()
