@@ -104,7 +104,8 @@ public static class Program
 		points.PointsLabel = Make<UILabel>("PointsLabel");
 		CollectNos[] nosPickups = Enumerable.Range(0, 2).Select(i => Make<CollectNos>("Nos" + i)).ToArray();
 		pointCollect[] pointPickups = Enumerable.Range(0, 2).Select(i => Make<pointCollect>("Point" + i)).ToArray();
-		foreach (MonoBehaviour pickup in nosPickups.Cast<MonoBehaviour>().Concat(pointPickups))
+		MonoBehaviour[] pickups = nosPickups.Cast<MonoBehaviour>().Concat(pointPickups).ToArray();
+		foreach (MonoBehaviour pickup in pickups)
 			pickup.gameObject.AddComponent<BoxCollider>();
 		foreach (CollectNos pickup in nosPickups)
 			(pickup.myEffect, pickup.nosManager) = (new GameObject("NosEffect"), nos);
@@ -152,7 +153,7 @@ public static class Program
 		}
 		void HitPickups()
 		{
-			foreach (MonoBehaviour pickup in nosPickups.Cast<MonoBehaviour>().Concat(pointPickups))
+			foreach (MonoBehaviour pickup in pickups)
 				pickup.gameObject.SendMessage("OnTriggerEnter", body);
 			Console.WriteLine("Pickups hit: nitro bar " + nos.NosBar.fillAmount + ", points " + points.PointsLabel.text);
 		}
