@@ -32,13 +32,13 @@ public class RaceTimer : MonoBehaviour
 		if (start)
 		{
 			timecount = Time.time - starttime;
-			int num = (int) Mathf.Floor((timecount / 60.0f));
-			int num2 = (int) (timecount % 60.0f);
+			int minutes = (int) Mathf.Floor(timecount / 60.0f);
+			int seconds = (int) (timecount % 60.0f);
 			// The third field is tenths of a second, e.g. 75.36 s shows 01:15:03.
-			int num3 = (int) ((timecount * 10) % 10);
+			int tenths = (int) ((timecount * 10) % 10);
 			// Stored in milliseconds, e.g. 75.36 s gives 75360.
 			TimeMiliSec = (int) (timecount * 1000.0f);
-			timeCounter = string.Format("{0:00}:{1:00}:{2:00}", num, num2, num3);
+			timeCounter = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, tenths);
 			myTimerLabel.text = timeCounter;
 		}
 	}
@@ -50,8 +50,8 @@ public class RaceTimer : MonoBehaviour
 		{
 			if (PlayerPrefs.HasKey("MissionTime"))
 			{
-				int num = PlayerPrefs.GetInt("MissionTime");
-				if (TimeMiliSec < num)
+				int bestTime = PlayerPrefs.GetInt("MissionTime");
+				if (TimeMiliSec < bestTime)
 				{
 					PlayerPrefs.SetInt("MissionTime", TimeMiliSec);
 				}
