@@ -18,9 +18,8 @@ public class MusicManager : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		// Keeps the screen awake (-1 is SleepTimeout.NeverSleep); this object also survives scene
-		// loads.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake; this object also survives scene loads.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		UnityEngine.Object.DontDestroyOnLoad(this);
 		if (PlayerPrefs.HasKey("Mute"))
 		{

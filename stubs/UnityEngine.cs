@@ -244,6 +244,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class Mathf
 	{
 		public static float Floor(float f) => (float) Math.Floor(f);
