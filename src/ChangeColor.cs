@@ -18,7 +18,7 @@ public class ChangeColor : MonoBehaviour
 	{
 		// A missing "SelectedIndex" key reads as 0, so the first car is recoloured.
 		SelectedIndex = PlayerPrefs.GetInt("SelectedIndex");
-		Cars[SelectedIndex].SendMessage("ChangeColor", (object) myColorIndex);
+		Cars[SelectedIndex].SendMessage("ChangeColor", myColorIndex);
 	}
 
 	public virtual void Main()

@@ -39,7 +39,7 @@ public class ChangeVolume : MonoBehaviour
 				audio.mute = false;
 			}
 		}
-		musicManager = (MusicManager) GameObject.Find("MusicManager").GetComponent("MusicManager");
+		musicManager = GameObject.Find("MusicManager").GetComponent<MusicManager>();
 		if (isGarage)
 		{
 			musicManager.HighVolume();

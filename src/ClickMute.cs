@@ -28,8 +28,7 @@ public class ClickMute : MonoBehaviour
 	/// </summary>
 	public virtual void OnClick ()
 	{
-		bool flag = true;
-		if (toggle.value == flag){
+		if (toggle.value){
 			Debug.Log("Checked");
 			MusicManager.isMute = true;
 		}

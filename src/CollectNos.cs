@@ -18,8 +18,7 @@ public class CollectNos : MonoBehaviour
 		{
 			myEffect.SetActive(false);
 			// Disabling the collider stops repeat triggers until ResetMe turns it back on.
-			BoxCollider boxCollider = (BoxCollider) GetComponent("BoxCollider");
-			boxCollider.enabled = false;
+			GetComponent<BoxCollider>().enabled = false;
 			nosManager.Collected();
 		}
 	}
@@ -30,8 +29,7 @@ public class CollectNos : MonoBehaviour
 	public virtual void ResetMe()
 	{
 		myEffect.SetActive(true);
-		BoxCollider boxCollider = (BoxCollider) GetComponent("BoxCollider");
-		boxCollider.enabled = true;
+		GetComponent<BoxCollider>().enabled = true;
 	}
 
 	public virtual void Main()

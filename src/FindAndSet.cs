@@ -6,7 +6,7 @@ public class FindAndSet : MonoBehaviour
 {
 	public MusicManager musicManager;
 
-	public virtual void Awake() => musicManager = (MusicManager) GameObject.Find("MusicManager").GetComponent("MusicManager");
+	public virtual void Awake() => musicManager = GameObject.Find("MusicManager").GetComponent<MusicManager>();
 
 	/// <summary>
 	/// Forwards a slider change to MusicManager, which reads UIProgressBar.current.

@@ -91,9 +91,7 @@ public class FinishGame : MonoBehaviour
 
 	
 	public virtual void SaveScore (){
-		string scoreText = null;
-		scoreText = TotalTime;
-		PlayerPrefs.SetString("CurrentTime", scoreText);
+		PlayerPrefs.SetString("CurrentTime", TotalTime);
 	}
 	
 	public virtual void Main ()

@@ -18,8 +18,7 @@ public class GetRandLoading : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		// The integer upper bound is exclusive, so every index is valid.
-		int num = UnityEngine.Random.RandomRange(0, SpriteNames.Length);
-		mySprite.spriteName = SpriteNames[num];
+		mySprite.spriteName = SpriteNames[UnityEngine.Random.RandomRange(0, SpriteNames.Length)];
 	}
 
 	public virtual void Start()

@@ -45,8 +45,7 @@ public class LapSound : MonoBehaviour
 		{
 			if (!ThirdLap)
 			{
-				int num = UnityEngine.Random.Range(0, FinalLapAudio.Length);
-				audio.PlayOneShot(FinalLapAudio[num]);
+				audio.PlayOneShot(FinalLapAudio[UnityEngine.Random.Range(0, FinalLapAudio.Length)]);
 				ThrdLapUI.SetActive(true);
 				nosManager.ResetAll();
 				pointsManager.ResetAll();

@@ -74,10 +74,9 @@ public class MusicManager : MonoBehaviour
 	{
 		// current is set while NGUI runs a slider's change callback; without it the existing
 		// volume is just saved.
-		if (UIProgressBar.current != (UnityEngine.Object) null)
+		if (UIProgressBar.current != null)
 		{
-			UIProgressBar ui = UIProgressBar.current;
-			audio.volume = ui.value;
+			audio.volume = UIProgressBar.current.value;
 		}
 		Vol = audio.volume;
 		PlayerPrefs.SetFloat("Vol", Vol);

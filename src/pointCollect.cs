@@ -17,8 +17,7 @@ public class pointCollect : MonoBehaviour
 		if (other.collider.tag == "PlayerCar")
 		{
 			myEffect.SetActive(false);
-			BoxCollider boxCollider = (BoxCollider) GetComponent("BoxCollider");
-			boxCollider.enabled = false;
+			GetComponent<BoxCollider>().enabled = false;
 			pointsManager.Collected();
 		}
 	}
@@ -29,8 +28,7 @@ public class pointCollect : MonoBehaviour
 	public virtual void ResetMe()
 	{
 		myEffect.SetActive(true);
-		BoxCollider boxCollider = (BoxCollider) GetComponent("BoxCollider");
-		boxCollider.enabled = true;
+		GetComponent<BoxCollider>().enabled = true;
 	}
 
 	public virtual void Main()

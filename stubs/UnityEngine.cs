@@ -46,8 +46,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
 		/// <summary>Activating an inactive object sends OnEnable to its components.</summary>
 		public void SetActive(bool value)
 		{
@@ -89,8 +87,6 @@ namespace UnityEngine
 		public Collider collider => GetComponent<Collider>();
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component
